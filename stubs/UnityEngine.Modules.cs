@@ -1,4 +1,4 @@
-// The stand-in for the Unity engine, not Unity (see UnityEngine.cs): scenes, UI text and the audio mixer.
+// The stand-in for the Unity engine, not Unity: scenes, UI text and the audio mixer.
 using System.Collections.Generic;
 using System.Linq;
 

@@ -65,10 +65,12 @@ public class IgraTests
         var brod = Igraj();
         Input.axes["Horizontal"] = 1;
         Engine.Frame(0.5f);
+        Input.axes["Horizontal"] = 1;
+        Engine.Frame(0.5f);
         Input.axes["Horizontal"] = -0.5f;
         Engine.Frame(0.5f);
-        Assert.Equal(new Vector2(0.5f * brod.BrzinaHorizontale, 5), brod.player.velocity);
-        Assert.Equal(5, brod.player.position.y);
+        Assert.Equal(new Vector2(1.5f * brod.BrzinaHorizontale, 5), brod.player.velocity);
+        Assert.Equal(7.5f, brod.player.position.y);
     }
 
     [Fact]
@@ -80,7 +82,7 @@ public class IgraTests
         Engine.Frame(0.5f);
         var metak = Nadji<SkriptaMetka>();
         Assert.True(brod.pucanj.isPlaying);
-        Assert.Equal(metak.KolkoBrzoIde * 0.5f, metak.transform.position.y);
+        Assert.Equal(new Vector3(0, metak.KolkoBrzoIde * 0.5f), metak.transform.position);
         // It passes clouds and upgrades and dies on anything else, by trigger and by solid contact.
         foreach (var poruka in new[] { "OnTriggerEnter2D", "OnCollisionEnter2D" })
         {
