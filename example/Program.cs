@@ -12,8 +12,9 @@ class Program
         Engine.Frame(sekundi);
         var kretnja = Nadji<KretnjaPlayera>();
         var kraj = Nadji<EndGameScript>();
+        var kamera = Nadji<Camera>();
         Console.WriteLine($"{korak} | scene {SceneManager.loaded}" + (kretnja != null ?
-            $", HUD \"{kretnja.textPolje.text}\", speed {kretnja.player.velocity}, ship {kretnja.player.position}, bullets {Engine.objects.Count(g => g.tag == "Metak")}, camera {Nadji<Camera>().transform.position} {Nadji<Camera>().backgroundColor}" :
+            $", HUD \"{kretnja.textPolje.text}\", speed {kretnja.player.velocity}, ship {kretnja.player.position}, bullets {Engine.objects.Count(g => g.tag == "Metak")}, camera {kamera.transform.position} {kamera.backgroundColor}" :
             kraj != null ? $", shows \"{kraj.textPolje.text}\"" : ""));
     }
 
@@ -58,14 +59,14 @@ class Program
         {
             Engine.Frame(0.5f);
             var enemy = Engine.objects.Select(g => g.GetComponent<EnemyScript>()).LastOrDefault(e => e?.BrHelta > 0);
-            for (int i = 0; enemy != null && i < 2; i++)
+            if (enemy == null)
+                continue;
+            for (int i = 0; i < 2; i++)
             {
                 Input.down.Add("Fire1");
                 Engine.Frame(0.05f);
                 Dodir(Poslednji("Metak"), enemy.gameObject);
             }
-            if (enemy == null)
-                continue;
             Engine.Frame(0.7f);
             Korak($"Two hits: death sound {enemy.ded.isPlaying}, collider {enemy.gameObject.GetComponent<Collider2D>() != null}, Mrtav {enemy.animator.GetBool("Mrtav")}; 0.7 s on, gone {!Engine.objects.Contains(enemy.gameObject)}");
         }
