@@ -51,7 +51,7 @@ public class KretnjaPlayera : MonoBehaviour
             player.velocity = new Vector2(player.velocity.x-BrzinaHorizontale*(-Horizontal), player.velocity.y);
         }
         //Shooting
-        if (Input.GetButtonDown("Fire1"))
+        if (Input.GetButtonDown("Fire1") && !pauza)
         {
             pucanj.Play();//Shooting Music
             // Spawned as a child of OdaklePuca, so the bullet starts at the firing point.
