@@ -3,7 +3,6 @@ using UnityEngine.SceneManagement;
 public class LevelManagerScript : MonoBehaviour
 {
     public static LevelManagerScript instanca;
-    public static LevelManagerScript Instance;
     public int BrojBodova;
     public Camera kamera;
     public Color boja2,boja3,boja4;
