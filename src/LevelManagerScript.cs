@@ -14,7 +14,7 @@ public class LevelManagerScript : MonoBehaviour
     {
         // Keeps one manager across scene loads; any later copy destroys itself before being marked
         // persistent.
-        if (instanca != null && instanca != this)//ako vec postoji instanca described in object 
+        if (instanca != null && instanca != this)//ako vec postoji instanca
         {
             Destroy(this.gameObject);
             return;
