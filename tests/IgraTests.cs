@@ -1,4 +1,4 @@
-// A test a job of ../shared/JOBS.md with its rules, through the scenes of example/.
+// A test for each part of the game with its rules, through the scenes of example/.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
